@@ -79,7 +79,7 @@ public class TutorialFragment
 
     public void PassTutorial()
     {
-        PlayerPrefs.SetInt(LocalPath, 1);
+        PlayerPrefs.SetInt(LocalPath, 0);
     }
 
     public void SetTarget(Transform target)
