@@ -62,7 +62,7 @@ namespace UnityEngine
 			float delta = frameTime * Time.timeScale;
 			scaledTime += delta;
 			Time.deltaTime = delta;
-			foreach (MonoBehaviour b in Behaviours ().Where (b => !b.awoken && b.gameObject.activeInHierarchy)) {
+			foreach (MonoBehaviour b in Behaviours ().Where (b => !b.awoken)) {
 				if (!b.gameObject.activeInHierarchy || b.destroyed) continue;
 				b.awoken = true;
 				Call (b, "Awake");

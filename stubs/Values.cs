@@ -19,7 +19,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0) { }
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 up => new Vector3 (0, 1, 0);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
@@ -36,13 +35,12 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color (float r, float g, float b) : this (r, g, b, 1) { }
-		public static Color white => new Color (1, 1, 1);
-		public static Color black => new Color (0, 0, 0);
-		public static Color red => new Color (1, 0, 0);
-		public static Color green => new Color (0, 1, 0);
-		public static Color blue => new Color (0, 0, 1);
-		public static Color yellow => new Color (1, 0.92f, 0.016f);
+		public static Color white => new Color (1, 1, 1, 1);
+		public static Color black => new Color (0, 0, 0, 1);
+		public static Color red => new Color (1, 0, 0, 1);
+		public static Color green => new Color (0, 1, 0, 1);
+		public static Color blue => new Color (0, 0, 1, 1);
+		public static Color yellow => new Color (1, 0.92f, 0.016f, 1);
 		public static Color Lerp (Color a, Color b, float t)
 		{
 			t = Mathf.Clamp (t, 0, 1);

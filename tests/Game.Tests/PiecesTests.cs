@@ -131,7 +131,7 @@ public class PiecesTests
 		CleanerObject sponge = Add<CleanerObject, BoxCollider2D> ("Sponge", 0);
 		sponge.soundManager = audio.gameObject;
 		sponge.tutorialManager = tm;
-		sponge.GetComponent<SpriteRenderer> ().color = new Color (0.8f, 0.8f, 0.8f);
+		sponge.GetComponent<SpriteRenderer> ().color = new Color (0.8f, 0.8f, 0.8f, 1);
 		DirtyObjectScript dirt = Add<DirtyObjectScript, BoxCollider2D> ("Dirt", 3);
 		dirt.soundManager = audio.gameObject;
 		CleaningObject spray = Add<CleaningObject, BoxCollider2D> ("Spray", -4);
