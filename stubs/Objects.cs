@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 		string objectName;
-		public virtual string name { get => objectName; set => objectName = value; }
+		public virtual string name { get => objectName; internal set => objectName = value; }
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy (Object obj)
@@ -33,7 +33,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
-		public override string name { get => gameObject.name; set => gameObject.name = value; }
+		public override string name => gameObject.name;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 		public T GetComponentInChildren<T> () => gameObject.GetComponentInChildren<T> ();
 		public T GetComponentInParent<T> () => gameObject.GetComponentInParent<T> ();
@@ -109,7 +109,7 @@ namespace UnityEngine
 			return found;
 		}
 
-		public T GetComponentInParent<T> ()
+		internal T GetComponentInParent<T> ()
 		{
 			T found = GetComponent<T> ();
 			return found == null && transform.parent != null ? transform.parent.gameObject.GetComponentInParent<T> () : found;
