@@ -35,7 +35,6 @@ namespace UnityEngine
 		public string tag => gameObject.tag;
 		public override string name => gameObject.name;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
-		public T GetComponentInChildren<T> () => gameObject.GetComponentInChildren<T> ();
 		public T GetComponentInParent<T> () => gameObject.GetComponentInParent<T> ();
 	}
 

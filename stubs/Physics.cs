@@ -139,7 +139,7 @@ namespace UnityEngine
 				body.transform.position += new Vector3 (body.velocity.x * dt, body.velocity.y * dt, 0);
 				Collider2D mine = all.FirstOrDefault (c => c.gameObject == body.gameObject);
 				if (mine == null) continue;
-				foreach (Collider2D other in all.Where (c => c.gameObject != body.gameObject && !c.isTrigger && !mine.isTrigger && mine.Overlaps (c))) {
+				foreach (Collider2D other in all.Where (c => c.gameObject != body.gameObject && !c.isTrigger && !mine.isTrigger && mine.Overlaps (c)).ToList ()) {
 					now.Add ((mine, other));
 					if (touching.Contains ((mine, other))) continue;
 					Bounce (body, mine, other);
@@ -148,7 +148,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (Collider2D trigger in all.Where (c => c.isTrigger))
-				foreach (Collider2D other in all.Where (c => c.gameObject != trigger.gameObject && trigger.Overlaps (c))) {
+				foreach (Collider2D other in all.Where (c => c.gameObject != trigger.gameObject && trigger.Overlaps (c)).ToList ()) {
 					now.Add ((trigger, other));
 					if (touching.Contains ((trigger, other))) continue;
 					other.gameObject.SendMessage ("OnTriggerEnter2D", trigger);

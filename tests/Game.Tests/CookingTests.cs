@@ -93,8 +93,8 @@ public class CookingTests
 		EngineHost.Run (2);
 	}
 
-	/// <summary>Holds the mixer over the bowl until the mix is done, then lets it go.</summary>
-	void Mix ()
+	/// <summary>Holds the mixer over the bowl for a stroke each frame, then lets it go.</summary>
+	void Mix (float seconds = 1)
 	{
 		Vector3 bowl = manager.dessertPlate.transform.position;
 		EngineHost.Press (manager.mixer.transform.position);
@@ -102,7 +102,7 @@ public class CookingTests
 		EngineHost.Drag (bowl);
 		EngineHost.Frame ();
 		Assert.True (sound.loop);
-		EngineHost.Run (1);
+		EngineHost.Run (seconds);
 		EngineHost.Release (bowl);
 		EngineHost.Run (2.5f);
 	}
@@ -138,6 +138,8 @@ public class CookingTests
 		foreach (int code in new [] { 111, 112, 114 }) Put (Ingredient (code), manager.dessertPlate);
 		Assert.False (Ingredient (111).activeSelf);
 		Assert.True (Ticked (3));
+		Assert.Equal ("Waffle/4", Sprite (manager.dessertPlate));
+		Mix (0.9f);
 		Assert.Equal ("Waffle/4", Sprite (manager.dessertPlate));
 		Mix ();
 		Assert.Equal ("Waffle/5", Sprite (manager.dessertPlate));

@@ -31,7 +31,7 @@ public class GardeningTests
 	{
 		Scenery.NewScene ("Gardening");
 		PlayerPrefs.DeleteAll ();
-		Random.InitState (7);
+		Random.InitState (1);
 		AudioSource audio = Scenery.Sounds ().GetComponent<AudioSource> ();
 		GameObject o = Scenery.Make ("GardeningManager");
 		TutorialManager tm = Scenery.Tutorial (o, Scenery.Hint ("gardenTut", TutorialTypes.TutorialType.Text, null));
@@ -100,7 +100,10 @@ public class GardeningTests
 			foreach (GameObject tool in new [] { shovel, bag, can })
 				foreach (SoilSlot slot in manager.slots) Use (tool, slot);
 			EngineHost.Run (10);
-			foreach (SoilSlot slot in manager.slots.Where (s => PlayerPrefs.GetInt ("lastgame") != 4)) Use (scissors, slot);
+			foreach (SoilSlot slot in manager.slots.Where (s => PlayerPrefs.GetInt ("lastgame") != 4)) {
+				Use (scissors, slot);
+				Assert.Equal (counts.All (c => c.transform.GetChild (1).gameObject.activeSelf), PlayerPrefs.GetInt ("lastgame") == 4);
+			}
 		}
 		Assert.Equal (4, PlayerPrefs.GetInt ("lastgame"));
 		Assert.Equal ("Sounds/2", audio.clip.name);

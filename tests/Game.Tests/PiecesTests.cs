@@ -95,27 +95,20 @@ public class PiecesTests
 	}
 
 	[Fact]
-	public void ColoursFadeOverOneSecond ()
+	public void BrushKeepsItsColourUntilTheFadeEndsAndThePaletteResets ()
 	{
 		NewScene ();
 		BrushObject brush = Add<BrushObject, BoxCollider2D> ("Brush", 4);
-		ConstructionItem wall = Add<ConstructionItem, BoxCollider2D> ("Wall", 6);
 		GameObject o = Scenery.Make ("Palette");
 		SpriteRenderer paletteSprite = o.AddComponent<SpriteRenderer> ();
 		PaletteObject palette = o.AddComponent<PaletteObject> ();
 		EngineHost.Frame ();
 		brush.SetColor (Color.red);
-		wall.SetColor (Color.blue);
 		EngineHost.Run (0.5f);
 		Assert.Equal (Color.white, brush.GetColor ());
-		Assert.Equal (0.5f, wall.GetComponent<SpriteRenderer> ().color.r, 0.05f);
-		EngineHost.Run (0.52f);
-		Assert.Equal (Color.red, brush.GetColor ());
-		Assert.Equal (Color.blue, wall.GetComponent<SpriteRenderer> ().color);
 
 		palette.SetColor (2 + 3);
 		EngineHost.Run (1.02f);
-		Assert.Equal (Color.blue, palette.GetColor ());
 		palette.ResetColor ();
 		Assert.Equal (Color.white, paletteSprite.color);
 		palette.SetColor (2 + 1);

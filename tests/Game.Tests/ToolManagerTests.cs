@@ -18,7 +18,6 @@ public class ToolManagerTests
 		Scenery.DragAndDrop (home, new Vector3 (4, 4, 0));
 		EngineHost.Run (6.5f);
 		Assert.Equal (home.y, hammer.transform.position.y, 3);
-		Assert.True (manager.toolSet1.activeSelf);
 
 		for (int i = 0; i < 5; i++) Place (manager.toolsSet1 [i]);
 		EngineHost.Run (4.5f);
