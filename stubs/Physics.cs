@@ -16,7 +16,7 @@ namespace UnityEngine
 
 		/// <summary>The nearest point of the shape to p (p itself when inside).</summary>
 		internal abstract Vector2 Closest (Vector2 p);
-		internal virtual bool Contains (Vector2 p) => Dist (Closest (p), p) < 1e-6f;
+		internal bool Contains (Vector2 p) => Dist (Closest (p), p) < 1e-6f;
 		internal virtual float Radius => 0;
 		internal virtual Vector2 Center => transform.position;
 
@@ -62,7 +62,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Points in local units; the shape is met by its bounding box, but a point query tests the polygon itself.</summary>
+	/// <summary>Points in local units; the shape is met by its bounding box.</summary>
 	public class PolygonCollider2D : Collider2D
 	{
 		public Vector2[] points = new Vector2[0];
@@ -74,17 +74,6 @@ namespace UnityEngine
 			Vector2[] w = points.Select (World).ToArray ();
 			if (w.Length == 0) return Center;
 			return new Vector2 (Mathf.Clamp (p.x, w.Min (v => v.x), w.Max (v => v.x)), Mathf.Clamp (p.y, w.Min (v => v.y), w.Max (v => v.y)));
-		}
-
-		internal override bool Contains (Vector2 p)
-		{
-			bool inside = false;
-			for (int i = 0, j = points.Length - 1; i < points.Length; j = i++) {
-				Vector2 a = World (points [i]), b = World (points [j]);
-				if ((a.y > p.y) != (b.y > p.y) && p.x < (b.x - a.x) * (p.y - a.y) / (b.y - a.y) + a.x)
-					inside = !inside;
-			}
-			return inside;
 		}
 	}
 
