@@ -68,6 +68,7 @@ public class ArrowObject : MonoBehaviour {
 				manager.SetMove (0, this);
 				if (doneCounter >= 1f) {
 					doneCounter = 0f;
+					renderer.color = color;
 					isDone = false;
 					isTheMove = false;
 					Deactivate ();

@@ -127,8 +127,8 @@ public class BaloonScript : MonoBehaviour {
 				// finding it again, which ends the recursion.
 				list [i].gameObject.layer = LayerMask.NameToLayer ("current");
 				list [i].gameObject.GetComponent<BaloonScript> ().check = true;
-				list [i].gameObject.GetComponent<BaloonScript> ().Check ();
 				list [i].gameObject.GetComponent<BaloonScript> ().setFalseIfFinal = true;
+				list [i].gameObject.GetComponent<BaloonScript> ().Check ();
 				man.list.Add (this.gameObject);
 			}
 		}

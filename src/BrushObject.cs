@@ -14,6 +14,7 @@ public class BrushObject : MonoBehaviour {
 	private Vector3 startPos;
 	private bool shouldChangeColor;
 	private float lerpTimer;
+	private float colorTimer;
 
 	public TutorialManager tutorialManager;
 
@@ -29,10 +30,10 @@ public class BrushObject : MonoBehaviour {
 	void FixedUpdate () {
 
 		if (shouldChangeColor) {
-			lerpTimer += Time.deltaTime;
-			renderer.color = Color.Lerp (currentColor, nextColor, lerpTimer);
-			if (lerpTimer >= 1f) {
-				lerpTimer = 0;
+			colorTimer += Time.deltaTime;
+			renderer.color = Color.Lerp (currentColor, nextColor, colorTimer);
+			if (colorTimer >= 1f) {
+				colorTimer = 0;
 				shouldChangeColor = false;
 				currentColor = nextColor;
 				renderer.color = nextColor;
@@ -67,6 +68,7 @@ public class BrushObject : MonoBehaviour {
 
 	public void Take () {
 		isTaken = true;
+		lerpTimer = 0f;
 		transform.GetComponent<BoxCollider2D> ().enabled = false;
 	}
 

@@ -17,6 +17,7 @@ public class CleanerObject : MonoBehaviour {
 	Color endColor;
 
 	bool colorLerp;
+	float colorTimer;
 	float lerpTimer;
 
 	public TutorialManager tutorialManager;
@@ -36,12 +37,12 @@ public class CleanerObject : MonoBehaviour {
 	void FixedUpdate () {
 
 		if (colorLerp) {
-			// This timer is shared with the return glide below. Both run from 0 to 1, taking about
-			// 1 s.
-			lerpTimer += Time.deltaTime;
-			spriteRenderer.color = Color.Lerp (startColor, endColor, lerpTimer);
-			if (lerpTimer >= 1.0f) {
-				lerpTimer = 0;
+			// The fade and the return glide below each have a timer that runs from 0 to 1, taking
+			// about 1 s.
+			colorTimer += Time.deltaTime;
+			spriteRenderer.color = Color.Lerp (startColor, endColor, colorTimer);
+			if (colorTimer >= 1.0f) {
+				colorTimer = 0;
 				colorLerp = false;
 			}
 		}
@@ -84,6 +85,7 @@ public class CleanerObject : MonoBehaviour {
 	public void Take()
 	{
 		isTaken = true;
+		lerpTimer = 0;
 		// The collider is off while carried, so the tool itself registers no hits during the drag.
 		transform.GetComponent<BoxCollider2D> ().enabled = false;
 	}

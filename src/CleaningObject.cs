@@ -33,10 +33,9 @@ public class CleaningObject : MonoBehaviour
         if (isTaken)
         {
             tm.ShowTutorial(2);
-            // While held within 0.6 units of the sponge, this block runs on every physics step.
+            // Coming within 0.6 units of the sponge sprays once; moving away again arms the next spray.
             if (Vector3.Distance(cleaningObject.transform.position, cleanSponge.transform.position) <= 0.6f)
             {
-                shouldSpray = true;
                 if (shouldSpray)
                 {
                     spreyAnimation.SetTrigger("Spray");
@@ -47,6 +46,10 @@ public class CleaningObject : MonoBehaviour
                 }
                 
 
+            }
+            else
+            {
+                shouldSpray = true;
             }
             // Converting to Vector2 sets z to 0.
             transform.position = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,
@@ -78,6 +81,7 @@ public class CleaningObject : MonoBehaviour
     public void Take()
     {
         isTaken = true;
+        lerpTimer = 0f;
         // The collider stays off while dragging and comes back in Leave.
         transform.GetComponent<BoxCollider2D>().enabled = false;
     }

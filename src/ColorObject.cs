@@ -57,6 +57,8 @@ public class ColorObject : MonoBehaviour {
 	/// </summary>
 	public int Take () {
 		isTaken = true;
+		left = false;
+		lerpTimer = 0f;
 		transform.GetComponent<CircleCollider2D> ().enabled = false;
 		return color;
 	}

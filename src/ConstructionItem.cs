@@ -14,6 +14,7 @@ public class ConstructionItem : MonoBehaviour {
 	private Vector3 startPos;
 	private Vector3 posToLerp;
 	private float lerpTimer;
+	private float colorTimer;
 	private Color currentColor;
 	private Color nextColor;
 	private bool shouldChangeColor;
@@ -50,14 +51,13 @@ public class ConstructionItem : MonoBehaviour {
 			}
 		}
 
-		// The colour fade shares lerpTimer with the movement glides. When both run, the timer
-		// advances twice per step.
+		// The colour fade has its own timer, so it can run beside a glide.
 		if (shouldChangeColor) {
-			lerpTimer += Time.deltaTime;
-			renderer.color = Color.Lerp (currentColor, nextColor, lerpTimer);
-			if (lerpTimer >= 1f) {
+			colorTimer += Time.deltaTime;
+			renderer.color = Color.Lerp (currentColor, nextColor, colorTimer);
+			if (colorTimer >= 1f) {
 				currentColor = nextColor;
-				lerpTimer = 0;
+				colorTimer = 0;
 				renderer.color = nextColor;
 				shouldChangeColor = false;
 			}
@@ -66,8 +66,9 @@ public class ConstructionItem : MonoBehaviour {
 
 	public void Take () {
 		isTaken = true;
+		left = false;
 		transform.GetComponent<BoxCollider2D> ().enabled = false;
-		// Resetting here makes any glide or fade in progress restart from zero.
+		// Resetting here makes the next glide start from zero.
 		lerpTimer = 0;
 	}
 

@@ -53,7 +53,7 @@ public class CookingManager : MonoBehaviour {
     int numberOfIngredients, ingredientCounter;
 
     Vector3 fp, lp;
-    float moveThreshold;
+    float moveThreshold = 5f;
     int numberOfMix;
     int mixCounter;
     bool startTimer;

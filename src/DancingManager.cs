@@ -9,7 +9,7 @@ public class DancingManager : MonoBehaviour {
 	public LoadingScreen loadingCanvas;
 	private Vector3 fp, lp;
 	private bool moveFlag;
-	private float moveThreshold;
+	private float moveThreshold = 50f;
 
 	public Transform mostRight;
 
@@ -182,8 +182,8 @@ public class DancingManager : MonoBehaviour {
 		} else if (Input.GetMouseButton (0) && moveFlag == false) {
 			lp = Input.mousePosition;
 			Debug.Log (moveThreshold);
-			// moveThreshold stays 0, so any pointer movement while the button is held counts as a
-			// swipe.
+			// A swipe counts once the pointer has moved more than moveThreshold pixels on either
+			// axis while the button is held.
 			if (Mathf.Abs (lp.y - fp.y) > moveThreshold || Mathf.Abs (lp.x - fp.x) > moveThreshold) {
 
 
@@ -191,8 +191,8 @@ public class DancingManager : MonoBehaviour {
                 tutorialManager.PassTutorial();
                 PlayerPrefs.SetInt("danceTut", 1);
                 Time.timeScale = 1;
-				// The larger axis decides, and ties go horizontal. Example: dx = 30, dy = -50
-				// gives down (2). dx = dy = 0 gives left (3).
+				// The larger axis decides, and ties go horizontal. Example: dx = 30, dy = -60
+				// gives down (2). dx = dy = -60 gives left (3).
 				if (Mathf.Abs (lp.y - fp.y) > Mathf.Abs (lp.x - fp.x)) {
 					if (lp.y > fp.y) {
 						Move (4);

@@ -29,7 +29,7 @@ public class DogHouseManager : MonoBehaviour {
 
 	public Transform paintingItems;
 
-	float moveThreshold;
+	float moveThreshold = 5f;
 	float paintCounter;
 	float paintCount;
 
@@ -120,6 +120,10 @@ public class DogHouseManager : MonoBehaviour {
                 if (currentObject.GetComponent<BrushObject>())
                 {
                     brushPickedUp = true;
+                }
+                else
+                {
+                    brushPickedUp = false;
                 }
             }
 

@@ -74,6 +74,8 @@ public class GardeningObject : MonoBehaviour
     public void Take()
     {
         isTaken = true;
+        left = false;
+        lerpTimer = 0;
         transform.GetComponent<BoxCollider2D>().enabled = false;
     }
 

@@ -55,6 +55,8 @@ public class IngredientObject : MonoBehaviour {
 
 	public void Take () {
 		isTaken = true;
+		left = false;
+		lerpTimer = 0f;
 		// The collider stays off while dragging. Leave turns it back on, but Drop does not.
 		transform.GetComponent<CircleCollider2D> ().enabled = false;
 	}

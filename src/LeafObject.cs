@@ -1,7 +1,7 @@
 using UnityEngine;
 /// <summary>
 /// After Cut, the object falls 3 units while fading out over 1 s, then snaps back to lastPos with
-/// alpha left at 0.
+/// alpha left at 0 until Activate.
 /// </summary>
 public class LeafObject : MonoBehaviour
 {
@@ -48,6 +48,7 @@ public class LeafObject : MonoBehaviour
     public void Activate(Vector3 pos)
     {
         collider.enabled = true;
+        renderer.color = color;
         lastPos = pos;
     }
 }

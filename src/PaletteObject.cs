@@ -143,6 +143,8 @@ public class PaletteObject : MonoBehaviour {
     {
         renderer.color = Color.white;
         currentColor = renderer.color;
+        shouldChangeColor = false;
+        lerpTimer = 0;
         // Code 0 makes the next pot set the colour directly.
         nextColor = Color.black;
         currentColorInt = 0;

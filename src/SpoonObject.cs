@@ -46,6 +46,8 @@ public class SpoonObject : MonoBehaviour {
 
 	public void Take () {
 		isTaken = true;
+		left = false;
+		lerpTimer = 0f;
 		transform.GetComponent<BoxCollider2D> ().enabled = false;
 	}
 

@@ -167,6 +167,7 @@ public class ToolManager : MonoBehaviour {
 
         else if (numberOfToolsInserted == 6 && secondPhase)
         {
+            numberOfToolsInserted = 0;
             yield return new WaitForSeconds(1);
             PlayerPrefs.SetInt("lastgame", 6);   //oyuncu oyunu bitirince önceki oyun yandakinin önü oluyor
 

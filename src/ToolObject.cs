@@ -71,6 +71,8 @@ public class ToolObject : MonoBehaviour {
     public int Take()          ///when user taken this tool
     {
         isTaken = true;
+        left = false;
+        lerpTimer = 0;
         // The collider comes back in Leave but never after Drop.
         transform.GetComponent<CircleCollider2D>().enabled = false;
         return GetToolNo();

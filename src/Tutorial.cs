@@ -121,6 +121,7 @@ public class TutorialManager : MonoBehaviour
     public float lerpingTime;
 
     private bool shouldShowTutorial;
+    private IEnumerator lerpRoutine;
     private float lerpCounter;
 
     public Vector3 lerpPosStart;
@@ -243,7 +244,7 @@ public class TutorialManager : MonoBehaviour
                         tutorialIndicator.transform.position = tutorials[index].GetTargetPos() + Vector3.up * tutorials[index].GetRadius();
                     }
 
-                    StartCoroutine(TimeIndependentLerp());
+                    StartCoroutine(lerpRoutine = TimeIndependentLerp());
                 }
             }
 
@@ -263,11 +264,11 @@ public class TutorialManager : MonoBehaviour
         // Does nothing when no hint is shown, so callers may call it on every click.
         if (currentTutorial != -1)
         {
-            // Clearing this ends the TimeIndependentLerp loop on its next frame.
+            // Clearing this and the StopCoroutine below end the running TimeIndependentLerp loop.
             shouldShowTutorial = false;
             StartTime = Time.realtimeSinceStartup;
 
-            StopCoroutine(TimeIndependentLerp());
+            StopCoroutine(lerpRoutine);
 
             lerpCounter = 0;
 

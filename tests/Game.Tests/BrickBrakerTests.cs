@@ -101,4 +101,20 @@ public class BrickBrakerTests
 		EngineHost.Run (2.1f);
 		Assert.Equal (1, SceneManager.GetActiveScene ().buildIndex);
 	}
+
+	[Fact]
+	public void CheckListsTheLastBallOfAChain ()
+	{
+		Scenery.NewScene ("BubbleShooter");
+		manager = Scenery.Make ("BrickBrakerManager").AddComponent<BrickBrakerManager> ();
+		balls = new BaloonScript [3];
+		for (int i = 0; i < 3; i++) {
+			GameObject ball = Scenery.Make ("Ball" + i, i, 0);
+			ball.AddComponent<CircleCollider2D> ();
+			ball.layer = LayerMask.NameToLayer ("ball");
+			(balls [i] = ball.AddComponent<BaloonScript> ()).man = manager;
+		}
+		balls [0].Check ();
+		Assert.Contains (balls [2].gameObject, manager.list);
+	}
 }

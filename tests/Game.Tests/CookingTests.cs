@@ -93,8 +93,8 @@ public class CookingTests
 		EngineHost.Run (2);
 	}
 
-	/// <summary>Holds the mixer over the bowl for a stroke each frame, then lets it go.</summary>
-	void Mix (float seconds = 1)
+	/// <summary>Holds the mixer over the bowl, moving it by stir each frame, then lets it go.</summary>
+	void Mix (float seconds = 1, float stir = 0.1f)
 	{
 		Vector3 bowl = manager.dessertPlate.transform.position;
 		EngineHost.Press (manager.mixer.transform.position);
@@ -102,7 +102,10 @@ public class CookingTests
 		EngineHost.Drag (bowl);
 		EngineHost.Frame ();
 		Assert.True (sound.loop);
-		EngineHost.Run (seconds);
+		for (int i = 1; i <= System.Math.Round (seconds / 0.02); i++) {
+			EngineHost.Drag (bowl + new Vector3 (i % 2 * stir, 0, 0));
+			EngineHost.Frame ();
+		}
 		EngineHost.Release (bowl);
 		EngineHost.Run (2.5f);
 	}
@@ -138,6 +141,8 @@ public class CookingTests
 		foreach (int code in new [] { 111, 112, 114 }) Put (Ingredient (code), manager.dessertPlate);
 		Assert.False (Ingredient (111).activeSelf);
 		Assert.True (Ticked (3));
+		Assert.Equal ("Waffle/4", Sprite (manager.dessertPlate));
+		Mix (2, 0);
 		Assert.Equal ("Waffle/4", Sprite (manager.dessertPlate));
 		Mix (0.9f);
 		Assert.Equal ("Waffle/4", Sprite (manager.dessertPlate));

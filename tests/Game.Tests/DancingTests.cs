@@ -7,9 +7,12 @@ public class DancingTests
 {
 	static readonly Vector3 [] swipes = { Vector3.zero, new Vector3 (1, 0, 0), new Vector3 (0, -1, 0), new Vector3 (-1, 0, 0), new Vector3 (0, 1, 0) };
 
-	static void Swipe (int move)
+	/// <summary>A swipe whose first frame drifts sideways by drift units.</summary>
+	static void Swipe (int move, float drift = 0)
 	{
 		EngineHost.Press (Vector3.zero);
+		EngineHost.Frame ();
+		EngineHost.Drag (swipes [move % 4 + 1] * drift);
 		EngineHost.Frame ();
 		EngineHost.Drag (swipes [move]);
 		EngineHost.Frame ();
@@ -89,7 +92,12 @@ public class DancingTests
 
 		for (int i = 0; i < 1000 && (InWindow () == null || InWindow () == first); i++) EngineHost.Frame ();
 		Assert.True (Time.timeScale > 0);
-		Swipe (InWindow ().move);
+		ArrowObject last = InWindow ();
+		Swipe (last.move, 0.1f);
 		Assert.Equal ("10", manager.scoreText.text);
+
+		last.SetDone ();
+		EngineHost.Run (1.1f);
+		Assert.Equal (1, last.GetComponent<SpriteRenderer> ().color.a);
 	}
 }

@@ -95,5 +95,18 @@ public class DogHouseTests
 		Assert.Equal (new Color (1, 170f / 255f, 0, 1), brush.GetComponent<BrushObject> ().GetColor ());
 		Assert.Equal (new Color (1, 170f / 255f, 0, 1), wall.GetComponent<SpriteRenderer> ().color);
 		Assert.Equal (5.2f, brush.transform.position.x, 3);
+
+		GameObject holder = Scenery.Piece ("Brush", 8, -4);
+		brush.AddComponent<toolTargetScript> ().targetPosition = holder.transform;
+		Scenery.DragAndDrop (brush.transform.position, holder.transform.position);
+		EngineHost.Run (2);
+		EngineHost.Press (manager.parts [0].transform.position);
+		EngineHost.Frame ();
+		EngineHost.Drag (manager.parts [1].transform.position);
+		EngineHost.Run (1.1f);
+		EngineHost.Release (manager.parts [1].transform.position);
+		EngineHost.Run (2);
+		Assert.Equal (Color.white, manager.parts [1].GetComponent<SpriteRenderer> ().color);
+		Assert.Equal (2, manager.parts [0].transform.position.y, 3);
 	}
 }

@@ -42,20 +42,28 @@ public class PiecesTests
 		foreach (MonoBehaviour piece in new MonoBehaviour [] { tool, ingredient, spoon, seed, pot, brush, wall, sponge }) {
 			Vector3 home = piece.transform.position;
 			Collider2D collider = piece.GetComponent<Collider2D> ();
-			piece.gameObject.SendMessage ("Take");
-			EngineHost.Drag (new Vector3 (1, 2, 0));
-			EngineHost.Frame ();
-			Assert.Equal (2, piece.transform.position.y, 3);
-			Assert.False (collider.enabled);
-			piece.gameObject.SendMessage ("Leave");
-			Assert.True (collider.enabled);
-			EngineHost.Run (0.5f);
-			Assert.Equal ((home.x + 1) / 2, piece.transform.position.x, 0.05f);
+			// The second time it is taken again halfway home, and glides back in a whole second.
+			for (int i = 0; i < 2; i++) {
+				piece.gameObject.SendMessage ("Take");
+				EngineHost.Drag (new Vector3 (1, 2, 0));
+				EngineHost.Frame ();
+				Assert.Equal (2, piece.transform.position.y, 3);
+				Assert.False (collider.enabled);
+				piece.gameObject.SendMessage ("Leave");
+				Assert.True (collider.enabled);
+				EngineHost.Run (0.5f);
+				Assert.Equal ((home.x + 1) / 2, piece.transform.position.x, 0.05f);
+			}
 			EngineHost.Run (0.52f);
 			Assert.Equal (home.x, piece.transform.position.x, 3);
 			Assert.Equal (home.y, piece.transform.position.y, 3);
 		}
 
+		MonoBehaviour [] droppable = { tool, ingredient, spoon, seed, pot, wall };
+		foreach (MonoBehaviour piece in droppable) piece.gameObject.SendMessage ("Take");
+		EngineHost.Frame ();
+		foreach (MonoBehaviour piece in droppable) piece.gameObject.SendMessage ("Leave");
+		EngineHost.Run (0.5f);
 		Assert.Equal (3, tool.Take ());
 		Assert.Equal (2, pot.Take ());
 		ingredient.Take ();
@@ -163,7 +171,7 @@ public class PiecesTests
 		Assert.Equal ("tut2", tm.TutorialText.text);
 		EngineHost.Drag (new Vector3 (0.3f, -3, 0));
 		EngineHost.Run (0.1f);
-		Assert.Equal ("Spray", spray.spreyAnimation.triggers [0]);
+		Assert.Equal (new [] { "Spray" }, spray.spreyAnimation.triggers);
 		Assert.Equal ("Sounds/0", audio.clip.name);
 		Assert.Equal (40, spray.transform.eulerAngles.z, 3);
 		spray.Leave ();
@@ -188,6 +196,8 @@ public class PiecesTests
 		EngineHost.Run (0.52f);
 		Assert.Equal (1, leaf.transform.position.y, 3);
 		Assert.Equal (0, leaf.GetComponent<SpriteRenderer> ().color.a);
+		leaf.Activate (new Vector3 (1, 1, 0));
+		Assert.Equal (1, leaf.GetComponent<SpriteRenderer> ().color.a);
 
 		bowl.StartMixing ();
 		EngineHost.Run (2);
