@@ -78,7 +78,7 @@ public class ArrowObject : MonoBehaviour {
 			// Past mostLeft the arrow goes back to its start and gets its resting sprite.
 			if (transform.position.x <= mostLeft.position.x) {
 				Deactivate ();
-				NormalArrowSPrite();
+				NormalArrowSprite();
 			}
 		}
 	}
@@ -141,7 +141,7 @@ public class ArrowObject : MonoBehaviour {
 	/// Resting orientations differ from the active ones. Right is shown with flipX instead of a
 	/// rotation.
 	/// </summary>
-	private void NormalArrowSPrite()
+	private void NormalArrowSprite()
 	{
 		if (gameObject.tag == "Left") {
 			gameObject.transform.eulerAngles = new Vector3 (0, 0, 0);

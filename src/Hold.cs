@@ -28,7 +28,7 @@ public class Hold : MonoBehaviour
     GameObject currentObject;
     bool objectOnMove = false;
     bool objectOnReset = false;
-    bool obkecyPickedUp = false;
+    bool objectPickedUp = false;
     int dirtyObjectsLeftKitchen = 12;
     int dirtyObjectsLeftBedRoom = 14;
     int dirtyObjectsLeftInBathRoom = 15;
@@ -142,7 +142,7 @@ public class Hold : MonoBehaviour
 
     void RayCheck()
     {
-        if (Input.GetMouseButtonDown(0) && !objectOnMove && !objectOnReset && !obkecyPickedUp)
+        if (Input.GetMouseButtonDown(0) && !objectOnMove && !objectOnReset && !objectPickedUp)
         {
 
             Vector2 screenWorldPos = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y);
@@ -152,7 +152,7 @@ public class Hold : MonoBehaviour
             if (hit != false && hit.collider != null && hit.collider.gameObject.tag != "Dirty")
             {
                 tm.PassTutorial();
-                obkecyPickedUp = true;
+                objectPickedUp = true;
                 objectOnMove = true;
                 currentObject = hit.collider.gameObject;
                 objectStartPos = currentObject.transform.position;
@@ -291,7 +291,7 @@ public class Hold : MonoBehaviour
         currentObject.GetComponent<SpriteRenderer>().sortingOrder = 0;
         objectOnReset = false;
         currentObject.GetComponent<BoxCollider2D>().enabled = true;
-        obkecyPickedUp = false;
+        objectPickedUp = false;
         iTween.ShakeRotation(su, iTween.Hash("x", 0, "y", 0, "z", 10));
         
     }
@@ -311,7 +311,7 @@ public class Hold : MonoBehaviour
         currentObject.GetComponent<SpriteRenderer>().sortingOrder = 0;
         objectOnReset = false;
         currentObject.GetComponent<BoxCollider2D>().enabled = true;
-        obkecyPickedUp = false;
+        objectPickedUp = false;
     }
     void OnApplicationPause()
     {
@@ -324,7 +324,7 @@ public class Hold : MonoBehaviour
         Debug.Log("karakter " + PlayerPrefs.GetInt("karakter"));
     }
     /// <summary>
-    /// obkecyPickedUp stays true throughout, so no new pickup can start until the object is back
+    /// objectPickedUp stays true throughout, so no new pickup can start until the object is back
     /// home and its collider is re-enabled.
     /// </summary>
     IEnumerator Spray()
