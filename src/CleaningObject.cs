@@ -67,11 +67,8 @@ public class CleaningObject : MonoBehaviour
                 lerpTimer = 0f;
                 dropped = false;
                 transform.position = endPos;
-                float alpha = cleaningObject.GetComponent<SpriteRenderer>().color.a;
-                alpha = 0f;
-
                 startColor = sprey.color;
-                endColor = new Color(sprey.color.r, sprey.color.g, sprey.color.b, alpha);
+                endColor = new Color(sprey.color.r, sprey.color.g, sprey.color.b, 0f);
 
                 sprey.color = endColor;
             }

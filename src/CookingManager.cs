@@ -691,7 +691,6 @@ public class CookingManager : MonoBehaviour {
                             }
 
                             lp = Input.mousePosition;
-                            GameObject tempObject = hit.collider.gameObject;
                             // Each move of at least moveThreshold screen units over the bowl (type
                             // 150) counts as one mix stroke. fp is then moved to the current
                             // point, so each stroke is measured from the last counted one.

@@ -48,8 +48,7 @@ public class DancingManager : MonoBehaviour {
     /// </summary>
     public void ShowT(int index)
     {
-        int TutShow = PlayerPrefs.GetInt("danceTut");
-        if (TutShow == 0)
+        if (PlayerPrefs.GetInt("danceTut") == 0)
         {
             Time.timeScale = 0;
 

@@ -119,8 +119,7 @@ public class GardeningManager : MonoBehaviour
                     tutorialManager.PassTutorial();
 
                     obkecyPickedUp = true;
-                    int tempType = hit.collider.gameObject.GetComponent<TypeScript>().type;
-                    currentObjectType = tempType;
+                    currentObjectType = hit.collider.gameObject.GetComponent<TypeScript>().type;
 
                     // The carried tool's collider is off, so the release raycast hits the slot
                     // under it. ActivateColliderOfCurrentObject turns it back on after the return
@@ -385,8 +384,7 @@ public class GardeningManager : MonoBehaviour
     public int GenerateRandomSeed()
     {
         // The integer overload excludes the max, so this gives 1 to 4, one per seed colour.
-        int val = Random.Range(1, 5);
-        return val;
+        return Random.Range(1, 5);
     }
 
     /// <summary>
